@@ -1,0 +1,28 @@
+// Stands in for the Unity engine: scenes and UI.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name;
+    }
+
+    public static class SceneManager
+    {
+        public static void LoadScene(string sceneName) => Host.next_scene = sceneName;
+
+        public static Scene GetActiveScene() => new Scene { name = Host.scene };
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text;
+    }
+
+    public class Slider : Component
+    {
+        public float maxValue, value;
+    }
+}
