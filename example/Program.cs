@@ -31,10 +31,6 @@ for (var line = "wait"; line != null; line = Console.ReadLine())
         button(words[1]);
         Host.Step();
     }
-    else
-    {
-        Console.WriteLine($"no {words[0]} button on this screen");
-    }
     var scene = SceneManager.GetActiveScene().name;
     var text = $"{scene} {Time.time:0.00}s";
     if (scene == "Game")

@@ -17,7 +17,7 @@ public static class Scenes
         Add<Effects>(ball, "effect_hit", Host.Prefab(new GameObject("Hit")));
         chaser = Host.Prefab(Enemy_Prefab<Enemy_Chasher>("Chaser", death, 150f, 1));
         ranged = Enemy_Prefab<Enemy_Ranged>("Ranged", death, 300f, 3, "distance2stop", 5f);
-        Add<Enemy_Shoot>(ranged, "frontal_point", Point(ranged, 0, -0.8f), "ball_fab", Host.Prefab(ball), "ball_force", 500f, "seconds_per_shot", 1.5f, "distance_shotting", 3.5f);
+        Add<Enemy_Shoot>(ranged, "frontal_point", Point(ranged, 0, -0.8f), "ball_fab", Host.Prefab(ball), "ball_force", 10f, "seconds_per_shot", 1.5f, "distance_shotting", 3.5f);
         Host.Prefab(ranged);
         Host.scenes["Main_Menu"] = () =>
         {
@@ -35,7 +35,7 @@ public static class Scenes
             Add<Player_Move>(player, "hp_bar", Bar(null), "Max_Hp", 100, "acel_power", 100f, "rotation_power", 3f, "screen_x_limit", 9f, "screen_y_limit", 5f,
                 "sprite80", new Sprite { name = "Player80" }, "sprite40", new Sprite { name = "Player40" }, "chaser_damage", 20, "ranged_damage", 10);
             Add<Player_Shoot>(player, "fire_point_frontal", Point(player, 0, -0.8f), "fire_point_side_rigth", new List<Transform> { Point(player, 0.8f, 0) },
-                "fire_point_side_left", new List<Transform> { Point(player, -0.8f, 0) }, "cannon_ball_fab", ball, "ball_force", 500f);
+                "fire_point_side_left", new List<Transform> { Point(player, -0.8f, 0) }, "cannon_ball_fab", ball, "ball_force", 10f);
             Add<Enemy_Spawner_Controller>(new GameObject("Spawner"), "Enemy_type", new List<GameObject> { chaser, ranged },
                 "Enemy_spawn_location", new List<Transform> { Point(null, -9, -1), Point(null, 9, -1), Point(null, 0, -7) });
             Add<Timer>(new GameObject("Timer"));
@@ -61,7 +61,7 @@ public static class Scenes
     {
         var enemy = Body(name, 0.5f, false, drag);
         Add<SpriteRenderer>(enemy, "sprite", new Sprite { name = name });
-        Add<T>(enemy, new object[] { "rb", enemy.GetComponent<Rigidbody2D>(), "hp_bar", Bar(enemy), "Max_Hp", 100, "Current_Hp", 100, "speed", speed, "player_dmg", 20,
+        Add<T>(enemy, new object[] { "rb", enemy.GetComponent<Rigidbody2D>(), "hp_bar", Bar(enemy), "Max_Hp", 100, "speed", speed, "player_dmg", 20,
             "sprite60", new Sprite { name = name + "60" }, "sprite40", new Sprite { name = name + "40" }, "death_anim", death }.Concat(fields).ToArray());
         return enemy;
     }

@@ -25,8 +25,7 @@ public class Jobs
     [Fact]
     public void Menu_Buttons_Load_Scenes()
     {
-        Find<Main_Menu>().Play_Game();
-        Run(1);
+        Play();
         Assert.Equal("Game", Scene());
         Load("Final_Scene");
         Find<Main_Menu>().Go_Menu();
@@ -88,13 +87,13 @@ public class Jobs
     public void Balls_Sink_An_Enemy_For_A_Point()
     {
         var enemy = Play(Scenes.ranged, -4.5f);
-        var score = Find<Game_Manager>().Score;
+        var score = Score();
         Hit(Scenes.ball, enemy, 2);
         Assert.Equal((60f, "Ranged60"), (enemy.GetComponent<Enemy>().hp_bar.slider.value, Sprite(enemy)));
         Hit(Scenes.ball, enemy, 1);
         Assert.Equal("Ranged40", Sprite(enemy));
         Hit(Scenes.ball, enemy, 2);
-        Assert.Equal((null, score + 1, 1), (Find<Enemy>(), Find<Game_Manager>().Score, Count("Death")));
+        Assert.Equal((null, score + 1, 1), (Find<Enemy>(), Score(), Count("Death")));
         Run(51);
         Assert.Equal(0, Count("Death"));
     }
@@ -102,10 +101,10 @@ public class Jobs
     [Fact]
     public void Chaser_Rams_The_Player_And_Explodes()
     {
-        Play(Scenes.chaser, 5);
-        var score = Find<Game_Manager>().Score;
+        Hit(Scenes.ball, Play(Scenes.chaser, 5), 1);
+        var score = Score();
         Run(130);
-        Assert.Equal((null, 1, score + 1, 80f), (Find<Enemy>(), Count("Death"), Find<Game_Manager>().Score, Player_Hp()));
+        Assert.Equal((null, 1, score + 1, 80f), (Find<Enemy>(), Count("Death"), Score(), Player_Hp()));
     }
 
     [Fact]
@@ -150,16 +149,19 @@ public class Jobs
     {
         Find<Settings_Menu>().Set_three();
         Find<Settings_Menu>().Set_one();
-        Play();
+        Play(Scenes.ranged, -9);
+        var score = Score();
         Run(2990);
         Assert.Equal("Game", Scene());
         Run(20);
-        Assert.Equal("Final_Scene", Scene());
+        Assert.Equal(("Final_Scene", score), (Scene(), Score()));
     }
 
     [Fact]
     public void Final_Screen_Shows_And_Resets()
     {
+        Play(Scenes.chaser, 9);
+        Run(1);
         var gm = Find<Game_Manager>();
         gm.Score = 7;
         Load("Final_Scene");
@@ -205,6 +207,7 @@ public class Jobs
     }
 
     private static float Player_Hp() => Find<Player_Move>().hp_bar.slider.value;
+    private static int Score() => Find<Game_Manager>().Score;
     private static int Balls() => Object.FindObjectsOfType<Effects>().Length;
     private static T Find<T>() => Object.FindObjectOfType<T>();
     private static string Scene() => SceneManager.GetActiveScene().name;

@@ -4,6 +4,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
+        public bool isLoaded;
     }
 
     public static class SceneManager

@@ -141,6 +141,7 @@ public class GameObject : Object
 {
     public string tag;
     public Transform transform;
+    public SceneManagement.Scene scene => new() { isLoaded = Host.scene != null };
     internal List<Component> components = new();
     internal bool woke, kept;
     internal float death = float.PositiveInfinity;
@@ -272,17 +273,15 @@ public static class Host
     {
         if (next_scene != null)
         {
+            scene = null;
             objects.Where(o => !o.kept).ToList().ForEach(Kill);
             scene = next_scene;
             next_scene = null;
             scenes[scene]();
         }
         var fresh = objects.Where(o => !o.woke).ToList();
-        foreach (var o in fresh)
-        {
-            o.woke = true;
-            Send(o, "Awake");
-        }
+        fresh.ForEach(o => o.woke = true);
+        fresh.ForEach(o => Send(o, "Awake"));
         fresh.ForEach(o => Send(o, "Start"));
         Send_All("FixedUpdate");
         foreach (var rb in Object.FindObjectsOfType<Rigidbody2D>())

@@ -18,7 +18,7 @@ public class Enemy : MonoBehaviour
 
     public Health_Bar hp_bar;
 
-    private void Awake()
+    protected virtual void Awake()
     {
         player = GameObject.FindWithTag("Player");
         gm = FindObjectOfType<Game_Manager>();
@@ -59,7 +59,10 @@ public class Enemy : MonoBehaviour
 
     private void OnDestroy()
     {
-        gm.Add_Score();
+        if (gameObject.scene.isLoaded)
+        {
+            gm.Add_Score();
+        }
     }
 
     protected virtual void Enemy_Move()

@@ -2,8 +2,9 @@ using UnityEngine;
 
 public class Enemy_Chasher : Enemy
 {
-    private void Awake()
+    protected override void Awake()
     {
+        base.Awake();
         gm = FindObjectOfType<Game_Manager>();
         player = GameObject.FindWithTag("Player");
     }
@@ -33,6 +34,9 @@ public class Enemy_Chasher : Enemy
 
     private void OnDestroy()
     {
-        gm.Add_Score();
+        if (gameObject.scene.isLoaded)
+        {
+            gm.Add_Score();
+        }
     }
 }

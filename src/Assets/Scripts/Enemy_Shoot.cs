@@ -40,7 +40,7 @@ public class Enemy_Shoot : MonoBehaviour
         {
             GameObject fab_ball = Instantiate(ball_fab, frontal_point.position, frontal_point.rotation);
 
-            fab_ball.GetComponent<Rigidbody2D>().AddForce(-frontal_point.up * ball_force * Time.deltaTime, ForceMode2D.Impulse);
+            fab_ball.GetComponent<Rigidbody2D>().AddForce(-frontal_point.up * ball_force, ForceMode2D.Impulse);
             Destroy(fab_ball, 5);
         }
     }

@@ -34,7 +34,7 @@ public class Player_Shoot : MonoBehaviour
         GameObject fab_ball;
 
         fab_ball = Instantiate(cannon_ball_fab, fire_point_frontal.position, fire_point_frontal.rotation);
-        fab_ball.GetComponent<Rigidbody2D>().AddForce(-fire_point_frontal.up * ball_force * Time.deltaTime, ForceMode2D.Impulse);
+        fab_ball.GetComponent<Rigidbody2D>().AddForce(-fire_point_frontal.up * ball_force, ForceMode2D.Impulse);
         Destroy(fab_ball, 5);
     }
 
@@ -45,7 +45,7 @@ public class Player_Shoot : MonoBehaviour
             GameObject fab_ball;
 
             fab_ball = Instantiate(cannon_ball_fab, fire_point_side_rigth.position, fire_point_side_rigth.rotation);
-            fab_ball.GetComponent<Rigidbody2D>().AddForce(fire_point_side_rigth.right * ball_force * Time.deltaTime, ForceMode2D.Impulse);
+            fab_ball.GetComponent<Rigidbody2D>().AddForce(fire_point_side_rigth.right * ball_force, ForceMode2D.Impulse);
             Destroy(fab_ball, 5);
         }
 
@@ -58,7 +58,7 @@ public class Player_Shoot : MonoBehaviour
             GameObject fab_ball;
 
             fab_ball = Instantiate(cannon_ball_fab, fire_point_side_left.position, fire_point_side_left.rotation);
-            fab_ball.GetComponent<Rigidbody2D>().AddForce(-fire_point_side_left.right * ball_force * Time.deltaTime, ForceMode2D.Impulse);
+            fab_ball.GetComponent<Rigidbody2D>().AddForce(-fire_point_side_left.right * ball_force, ForceMode2D.Impulse);
             Destroy(fab_ball, 5);
         }
     }
