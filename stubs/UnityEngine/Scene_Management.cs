@@ -4,7 +4,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public bool isLoaded;
+        public bool isLoaded => name != null;
     }
 
     public static class SceneManager

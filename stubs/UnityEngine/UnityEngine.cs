@@ -141,7 +141,7 @@ public class GameObject : Object
 {
     public string tag;
     public Transform transform;
-    public SceneManagement.Scene scene => new() { isLoaded = Host.scene != null };
+    public SceneManagement.Scene scene => new() { name = Host.scene };
     internal List<Component> components = new();
     internal bool woke, kept;
     internal float death = float.PositiveInfinity;
