@@ -40,12 +40,12 @@ public class Player_Shoot : MonoBehaviour
 
     private void Shoot_Side_Rigth()
     {
-        foreach(Transform fire_point_side_rigth in fire_point_side_rigth)
+        foreach(Transform fire_point in fire_point_side_rigth)
         {
             GameObject fab_ball;
 
-            fab_ball = Instantiate(cannon_ball_fab, fire_point_side_rigth.position, fire_point_side_rigth.rotation);
-            fab_ball.GetComponent<Rigidbody2D>().AddForce(fire_point_side_rigth.right * ball_force, ForceMode2D.Impulse);
+            fab_ball = Instantiate(cannon_ball_fab, fire_point.position, fire_point.rotation);
+            fab_ball.GetComponent<Rigidbody2D>().AddForce(fire_point.right * ball_force, ForceMode2D.Impulse);
             Destroy(fab_ball, 5);
         }
 
@@ -53,12 +53,12 @@ public class Player_Shoot : MonoBehaviour
 
     private void Shoot_Side_Left()
     {
-        foreach (Transform fire_point_side_left in fire_point_side_left)
+        foreach (Transform fire_point in fire_point_side_left)
         {
             GameObject fab_ball;
 
-            fab_ball = Instantiate(cannon_ball_fab, fire_point_side_left.position, fire_point_side_left.rotation);
-            fab_ball.GetComponent<Rigidbody2D>().AddForce(-fire_point_side_left.right * ball_force, ForceMode2D.Impulse);
+            fab_ball = Instantiate(cannon_ball_fab, fire_point.position, fire_point.rotation);
+            fab_ball.GetComponent<Rigidbody2D>().AddForce(-fire_point.right * ball_force, ForceMode2D.Impulse);
             Destroy(fab_ball, 5);
         }
     }
