@@ -11,7 +11,7 @@ public class Final_Score : MonoBehaviour
     {
         gm = FindObjectOfType<Game_Manager>();
         
-        score_text.text = gm.Score.ToString("");
+        score_text.text = gm.Score.ToString();
     }
 
     public void Reset_Points()
